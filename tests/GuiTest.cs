@@ -170,14 +170,15 @@ namespace DrataNix.Tests
         }
 
         /// <summary>
-        /// Answers the next message box, keeping its text in messages.
+        /// Answers the next message box, keeping its text in messages. A message box shown by
+        /// another thread is closed on that thread.
         /// </summary>
         protected void AnswerMessage(DialogResult answer)
         {
             Answer(form => form.GetType().Name == "MessageBoxForm", form =>
             {
                 messages.Add(Field<string>(form, "msgbox_text"));
-                form.DialogResult = answer;
+                form.BeginInvoke(new MethodInvoker(() => form.DialogResult = answer));
             });
         }
     }
