@@ -25,6 +25,7 @@ namespace DrataNix
         private UInt16 pollStartAdd;
         private UInt16 pollLength;
         private MbDataType pollDataType;
+        private bool isPolling;
         /// <summary>
         /// The data of the last valid response: one byte per coil or input, or native UInt16
         /// registers. Null until the first one.
@@ -135,6 +136,7 @@ namespace DrataNix
             }
             pollDataType = (MbDataType)cbMbDataType.SelectedIndex;
             values = null;
+            isPolling = true;
             pollTimer.Start();
             buttonStart.Enabled = false;
             buttonStop.Enabled = true;
@@ -142,6 +144,7 @@ namespace DrataNix
 
         public void StopPolling()
         {
+            isPolling = false;
             pollTimer.Stop();
             buttonStart.Enabled = true;
             buttonStop.Enabled = false;
@@ -159,10 +162,13 @@ namespace DrataNix
         }
 
         /// <summary>
-        /// One read transaction per tick: function code 1 to 4 follows the MbDataType order.
+        /// One read transaction per tick: function code 1 to 4 follows the MbDataType order. The
+        /// timer waits while the transaction runs, so that a slow device cannot make ticks nest
+        /// when the display updates let messages through.
         /// </summary>
         private void pollTimer_Tick(object sender, EventArgs e)
         {
+            pollTimer.Stop();
             bool isBits = pollDataType == MbDataType.Coil || pollDataType == MbDataType.DiscreteInput;
             byte[] buffer = new byte[isBits ? pollLength : pollLength * 2];
             byte rc = mbMasterDriver.DoMbTransaction(0, pollDevId, (byte)(pollDataType + 1),
@@ -196,6 +202,10 @@ namespace DrataNix
                     break;
             }
             ShowCounters();
+            if (isPolling)
+            {
+                pollTimer.Start();
+            }
         }
 
         private void ShowCounters()

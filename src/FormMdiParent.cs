@@ -1146,9 +1146,9 @@ namespace DrataNix
         /// <param name="e"></param>
         private void MDIChild_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // A count of 1 or less is taken to mean the closing child is the last one, so the
-            // buttons that need an active group are disabled.
-            if (this.MdiChildren.Length <= 1)
+            // When no child other than the closing one is left, the buttons that need an active
+            // group are disabled. Mono has already removed the closing child from MdiChildren here.
+            if (Array.TrueForAll(this.MdiChildren, child => child == sender))
             {
                 tsBtnSave.Enabled = false;
                 tsBtnSaveAs.Enabled = false;

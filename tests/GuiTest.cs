@@ -29,6 +29,7 @@ namespace DrataNix.Tests
         /// Texts of the message boxes answered so far.
         /// </summary>
         protected List<string> messages = new List<string>();
+        private static HashSet<Form> answered = new HashSet<Form>();
         protected string tempDir = Path.Combine(Path.GetTempPath(), "dntest" + Guid.NewGuid().ToString("N"));
 
         protected GuiTest()
@@ -128,9 +129,19 @@ namespace DrataNix.Tests
             return true;
         }
 
+        /// <summary>
+        /// A field of the object, declared in its class or a base class.
+        /// </summary>
         protected static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
         }
 
         /// <summary>
@@ -153,7 +164,7 @@ namespace DrataNix.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (form.Visible && match(form))
+                    if (form.Visible && match(form) && answered.Add(form))
                     {
                         timer.Stop();
                         handler(form);
@@ -167,6 +178,24 @@ namespace DrataNix.Tests
         protected static void Answer<T>(Action<T> handler) where T : Form
         {
             Answer(form => form is T, form => handler((T)form));
+        }
+
+        /// <summary>
+        /// Answers the next file, font or colour dialog of type T: fill sets it up, then OK.
+        /// </summary>
+        protected static void AnswerDialog<T>(Action<T> fill) where T : CommonDialog
+        {
+            Answer(form => form.GetType().Name == "DialogForm" && Field<CommonDialog>(form, "owner") is T, form =>
+            {
+                T dialog = (T)Field<CommonDialog>(form, "owner");
+                fill(dialog);
+                Field<Button>(dialog, dialog is FileDialog ? "openSaveButton" : "okButton").PerformClick();
+            });
+        }
+
+        protected static void AnswerFile(string path)
+        {
+            AnswerDialog<FileDialog>(dialog => Field<ComboBox>(dialog, "fileNameComboBox").Text = path);
         }
 
         /// <summary>
