@@ -106,12 +106,18 @@ namespace DrataNix.Tests
         }
 
         [Fact]
-        public void ExceptionsAndTimeoutsAreCountedAndNamed()
+        public void ErrorsAreCountedAndNamed()
         {
             StartDevice();
             StartMain();
-            Connect();
             FormMbDataGroup group = NewGroup();
+            Poll(group, MbDataType.HoldingRegister, "1", "1");
+            Assert.Equal(group.NumRequestsCtr, group.NumOtherErrorsCtr);
+            Assert.Contains("255\n", group.rtbTrafficDisplay.Text);
+            Connect();
+            Poll(group, MbDataType.HoldingRegister, "1", "126");
+            Assert.Contains("INVALID_NUM_ITEMS\n", group.rtbTrafficDisplay.Text);
+            group.buttonResetCtrs_Click(null, null);
             Poll(group, MbDataType.HoldingRegister, "10001", "1");
             Assert.Equal(group.NumRequestsCtr, group.NumExcpnRespsCtr);
             Assert.Contains("EXCEPTION_RESPONSE: ILLEGAL_DATA_ADDRESS\n", group.rtbTrafficDisplay.Text);
