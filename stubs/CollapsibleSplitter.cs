@@ -16,6 +16,11 @@ namespace CollapsibleSplitterLib
         public Control ControlToHide;
         private bool collapsed;
 
+        public CollapsibleSplitter()
+        {
+            BackColor = System.Drawing.SystemColors.ControlDark;
+        }
+
         /// <summary>
         /// True while ControlToHide is hidden.
         /// </summary>
