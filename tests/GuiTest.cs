@@ -61,7 +61,18 @@ namespace DrataNix.Tests
                 listener.Stop();
             }
             device = Process.Start("./GALTETRA_C.exe", devicePort.ToString());
-            Thread.Sleep(300);
+            Assert.True(WaitFor(() =>
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", devicePort).Close();
+                    return true;
+                }
+                catch (SocketException)
+                {
+                    return false;
+                }
+            }));
             Settings.Default.ModbusPortNo = (uint)devicePort;
             MbMasterDriver.commParams.tcpPortNo = (uint)devicePort;
         }
