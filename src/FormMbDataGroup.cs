@@ -169,8 +169,7 @@ namespace DrataNix
         private void pollTimer_Tick(object sender, EventArgs e)
         {
             pollTimer.Stop();
-            bool isBits = pollDataType == MbDataType.Coil || pollDataType == MbDataType.DiscreteInput;
-            byte[] buffer = new byte[isBits ? pollLength : pollLength * 2];
+            byte[] buffer = new byte[PollsBits ? pollLength : pollLength * 2];
             byte rc = mbMasterDriver.DoMbTransaction(0, pollDevId, (byte)(pollDataType + 1),
                 pollStartAdd, pollLength, buffer, 0, pktInfo);
 
@@ -206,6 +205,14 @@ namespace DrataNix
             {
                 pollTimer.Start();
             }
+        }
+
+        /// <summary>
+        /// True when the poll reads coils or discrete inputs, one byte per value.
+        /// </summary>
+        private bool PollsBits
+        {
+            get { return pollDataType == MbDataType.Coil || pollDataType == MbDataType.DiscreteInput; }
         }
 
         private void ShowCounters()
@@ -255,8 +262,7 @@ namespace DrataNix
             {
                 return;
             }
-            bool isBits = pollDataType == MbDataType.Coil || pollDataType == MbDataType.DiscreteInput;
-            int width = isBits || dataFormat < DataFormat.Int ? 1 : (dataFormat == DataFormat.Double ? 4 : 2);
+            int width = PollsBits || dataFormat < DataFormat.Int ? 1 : (dataFormat == DataFormat.Double ? 4 : 2);
             int count = pollLength / width;
             Control.ControlCollection labels = dataDisplayPanel.Controls;
             dataDisplayPanel.SuspendLayout();
@@ -276,7 +282,7 @@ namespace DrataNix
             {
                 int address = pollStartAdd + i * width;
                 string value;
-                if (isBits)
+                if (PollsBits)
                 {
                     value = values[i] != 0 ? "ON" : "OFF";
                 }
