@@ -127,6 +127,13 @@ namespace DrataNix.Tests
         [Fact]
         public void ExitKeepsSettingsAndGroupsAndResetPutsDefaultsBack()
         {
+            // As on a first run: no user.config, so the settings that are only read keep their defaults.
+            string appData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            foreach (string config in Directory.GetFiles(appData, "user.config", SearchOption.AllDirectories).Where(path => path.Contains("DrataNix.Tests_")))
+            {
+                File.Delete(config);
+            }
+            Settings.Default.Reload();
             Settings.Default.StartupForm = "LastDataGroupSet";
             StartMain();
             Click("newToolStripMenuItem");
@@ -139,6 +146,7 @@ namespace DrataNix.Tests
 
             Settings.Default.Reload();
             Assert.Equal(1502u, Settings.Default.ModbusPortNo);
+            Assert.Equal("Information", Settings.Default.TracingLevel);
             StartMain();
             Assert.Equal(1502u, MbMasterDriver.commParams.tcpPortNo);
             Assert.Equal("7", ((FormMbDataGroup)Assert.Single(main.MdiChildren)).tbLength.Text);
