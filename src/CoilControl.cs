@@ -38,6 +38,7 @@ namespace CoilsControlLibrary
             this.rbOn.AutoSize = true;
             this.rbOn.Location = new System.Drawing.Point(59, 3);
             this.rbOn.Name = "rbOn";
+            this.rbOn.Size = new System.Drawing.Size(39, 17);
             this.rbOn.TabIndex = 1;
             this.rbOn.Text = "On";
             this.rbOn.UseVisualStyleBackColor = true;
@@ -48,6 +49,7 @@ namespace CoilsControlLibrary
             this.rbOff.Checked = true;
             this.rbOff.Location = new System.Drawing.Point(104, 3);
             this.rbOff.Name = "rbOff";
+            this.rbOff.Size = new System.Drawing.Size(39, 17);
             this.rbOff.TabIndex = 2;
             this.rbOff.TabStop = true;
             this.rbOff.Text = "Off";

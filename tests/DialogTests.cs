@@ -19,6 +19,14 @@ namespace DrataNix.Tests
             return data;
         }
 
+        /// <summary>
+        /// Clicks the choice of the coil that a user's click at x reaches: On lies at 65, Off at 110.
+        /// </summary>
+        private static void ClickAt(CoilControl coil, int x)
+        {
+            ((RadioButton)coil.GetChildAtPoint(new System.Drawing.Point(x, 10))).PerformClick();
+        }
+
         [Fact]
         public void SetupShowsSettingsStoresThemOnOkOnlyAndOnlyCancelsWhileConnected()
         {
@@ -84,8 +92,9 @@ namespace DrataNix.Tests
                 firstLabel = ((CoilControl)dlg.flowLayoutPanelCoils.Controls[0]).lblAddress.Text;
                 dlg.tbAddress.Text = "5";
                 dlg.tbLength.Text = "3";
-                ((CoilControl)dlg.flowLayoutPanelCoils.Controls[0]).rbOn.Checked = true;
-                ((CoilControl)dlg.flowLayoutPanelCoils.Controls[2]).rbOn.Checked = true;
+                ClickAt((CoilControl)dlg.flowLayoutPanelCoils.Controls[0], 65);
+                ClickAt((CoilControl)dlg.flowLayoutPanelCoils.Controls[0], 110);
+                ClickAt((CoilControl)dlg.flowLayoutPanelCoils.Controls[1], 65);
                 dlg.DialogResult = DialogResult.OK;
             });
             Click("CoilsToolStripMenuItem");
@@ -97,7 +106,7 @@ namespace DrataNix.Tests
                 dlg.DialogResult = DialogResult.OK;
             });
             Click("tsBtnWriteCoils");
-            Assert.Equal(new byte[] { 1, 0, 1, 0, 1, 0, 0, 0, 0, 0 }, Read(1, 5, 5));
+            Assert.Equal(new byte[] { 0, 1, 0, 0, 1, 0, 0, 0, 0, 0 }, Read(1, 5, 5));
         }
 
         [Fact]
