@@ -174,7 +174,11 @@ namespace DrataNix
                 pollStartAdd, pollLength, buffer, 0, pktInfo);
 
             numRequestsCtr++;
-            ShowTraffic(rc);
+            if (rc != 0xFF)
+            {
+                // 0xFF: not connected, so nothing was sent and pktInfo still holds older frames.
+                ShowTraffic(rc);
+            }
             switch (rc)
             {
                 case 0:

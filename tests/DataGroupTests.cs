@@ -113,7 +113,7 @@ namespace DrataNix.Tests
             FormMbDataGroup group = NewGroup();
             Poll(group, MbDataType.HoldingRegister, "1", "1");
             Assert.Equal(group.NumRequestsCtr, group.NumOtherErrorsCtr);
-            Assert.Contains("255\n", group.rtbTrafficDisplay.Text);
+            Assert.Equal("", group.rtbTrafficDisplay.Text);
             Connect();
             Poll(group, MbDataType.HoldingRegister, "1", "126");
             Assert.Contains("INVALID_NUM_ITEMS\n", group.rtbTrafficDisplay.Text);
