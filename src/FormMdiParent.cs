@@ -1792,7 +1792,8 @@ namespace DrataNix
                     frm.BringToFront();
                     frm.Activate();
                     // Returns false when the file is already open. Callers treat false as "not
-                    // newly opened" and so skip adding it to the MRU list.
+                    // newly opened" and so skip adding it to the MRU list; the MRU click keeps
+                    // the entry of an open file.
                     return false;
                 }
             }
@@ -2451,11 +2452,11 @@ namespace DrataNix
         {
             if (OpenDataGroupFile(filename) == true)
             {
-                // A successful open moves the entry to the top. A failed one removes it from the
-                // list.
+                // A successful open moves the entry to the top. A file that is already open keeps
+                // its entry; one that fails to open is removed from the list.
                 mruMenu.SetFirstFile(number);
             }
-            else
+            else if (!Array.Exists(this.MdiChildren, child => ((FormMbDataGroup)child).FilePath == filename))
             {
                 mruMenu.RemoveFile(number);
             }

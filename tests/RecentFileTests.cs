@@ -45,6 +45,8 @@ namespace DrataNix.Tests
             ClickRecent(1);
             Assert.Equal(new[] { "&1 " + kept }, Recent());
             ClickRecent(0);
+            ClickRecent(0);
+            Assert.Equal(new[] { "&1 " + kept }, Recent());
             Assert.Equal(kept, ((FormMbDataGroup)Assert.Single(main.MdiChildren)).FilePath);
         }
 
