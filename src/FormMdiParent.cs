@@ -1325,7 +1325,8 @@ namespace DrataNix
 
             reconnectionTimer.Change(Tinterval, Tinterval);
             reconnectionTimerEnabled = true;
-            tsLabelGeneralMsgs.Text = "Auto reconnect timer active";
+            // Callers include the connect thread, so the label is set on the window's thread.
+            this.BeginInvoke(new MethodInvoker(() => tsLabelGeneralMsgs.Text = "Auto reconnect timer active"));
 
             applnLog.TraceEvent(TraceEventType.Information, 0, // For event logging
                     "Started auto reconnection timer with interval = " + Tinterval.ToString() + " ms");
@@ -1336,7 +1337,8 @@ namespace DrataNix
             // StartAutoReconnectTimer can reuse it through Change.
             reconnectionTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             reconnectionTimerEnabled = false;
-            tsLabelGeneralMsgs.Text = "";
+            // Callers include the timer's thread, so the label is set on the window's thread.
+            this.BeginInvoke(new MethodInvoker(() => tsLabelGeneralMsgs.Text = ""));
 
             applnLog.TraceEvent(TraceEventType.Information, 0, // For event logging
                     "Stopped auto reconnection timer");

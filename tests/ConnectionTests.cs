@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DrataNix.Properties;
 using Xunit;
@@ -98,6 +100,31 @@ namespace DrataNix.Tests
             Assert.False(MbMasterDriver.commParams.isConnected);
             StartDevice();
             Assert.True(WaitFor(() => main.tsLabelCommStatus.Text == "Online"));
+        }
+
+        [Fact]
+        public void FailedConnectRetriesOnTheTimerAndShowsThatOnTheWindowsThread()
+        {
+            Settings.Default.AutoReconnectionEnabled = true;
+            Settings.Default.AutoReconnectInterval = 1;
+            StartDevice();
+            StopDevice();
+            StartMain();
+            ToolStripItem generalMsgs = Field<ToolStripItem>(main, "tsLabelGeneralMsgs");
+            Thread windowsThread = Thread.CurrentThread;
+            List<bool> setOnWindowsThread = new List<bool>();
+            generalMsgs.TextChanged += delegate { setOnWindowsThread.Add(Thread.CurrentThread == windowsThread); };
+            AnswerMessage(DialogResult.OK);
+            Click("connectToolStripMenuItem");
+            Assert.True(WaitFor(() => messages.Count == 1));
+            Assert.EndsWith("Will attempt reconnection automatically in 1 seconds.", messages[0]);
+            Assert.True(WaitFor(() => generalMsgs.Text == "Auto reconnect timer active"));
+
+            // The timer's thread connects and stops the timer.
+            StartDevice();
+            Assert.True(WaitFor(() => main.tsLabelCommStatus.Text == "Online"));
+            Assert.True(WaitFor(() => generalMsgs.Text == ""));
+            Assert.Equal(new[] { true, true }, setOnWindowsThread);
         }
 
         [Fact]
