@@ -161,63 +161,69 @@ namespace DrataNix
 			// blocks here forever.
 			MbMasterDriver.modbusCommEvent.WaitOne();			//wait until no other transaction is executing
 			byte rc;
-			// perform the actual modbus transaction
-			if(commParams.isConnected == true)
+			try
 			{
-				if( commParams.mbTcpMode )
+				// perform the actual modbus transaction
+				if(commParams.isConnected == true)
 				{
-					rc = DoModbusTransaction( 
-						networkNo,				// network no
-						slaveNo, 				// device id
-						functionCode,			// function code
-						startAddress, 			// data offset to perform the transaction on
-						numItems,
-						dataBuffer,				// data buffer
-						numRetries,
-						pktInfo.txPacket, 
-						ref pktInfo.txPacketLength, 
-						pktInfo.rxPacket, 
-						ref pktInfo.rxPacketLength, 
-						pktInfo.txTime, 
-						pktInfo.rxTime
-						);
-
-					// Result 9 means the link was lost. Clearing the flag makes later calls return
-					// 0xFF without calling the DLL, and lets Connect be called again.
-					if(rc == 9)
+					if( commParams.mbTcpMode )
 					{
-						commParams.isConnected = false;
-					}
+						rc = DoModbusTransaction( 
+							networkNo,				// network no
+							slaveNo, 				// device id
+							functionCode,			// function code
+							startAddress, 			// data offset to perform the transaction on
+							numItems,
+							dataBuffer,				// data buffer
+							numRetries,
+							pktInfo.txPacket, 
+							ref pktInfo.txPacketLength, 
+							pktInfo.rxPacket, 
+							ref pktInfo.rxPacketLength, 
+							pktInfo.txTime, 
+							pktInfo.rxTime
+							);
 
+						// Result 9 means the link was lost. Clearing the flag makes later calls return
+						// 0xFF without calling the DLL, and lets Connect be called again.
+						if(rc == 9)
+						{
+							commParams.isConnected = false;
+						}
+
+					}
+						//do modbus transaction on serial port
+					else
+					{
+						// The serial call takes no time buffers, so txTime and rxTime keep whatever
+						// they held before.
+						rc = DoModbusTransaction_RTU( 
+							networkNo,				// network no
+							slaveNo, 				// device id
+							functionCode,			// function code
+							startAddress, 			// data offset to perform the transaction on
+							numItems,
+							dataBuffer,				// data buffer
+							numRetries,
+							pktInfo.txPacket, 
+							ref pktInfo.txPacketLength, 
+							pktInfo.rxPacket, 
+							ref pktInfo.rxPacketLength);
+					}
 				}
-					//do modbus transaction on serial port
+					// if not communicatint return
 				else
 				{
-					// The serial call takes no time buffers, so txTime and rxTime keep whatever
-					// they held before.
-					rc = DoModbusTransaction_RTU( 
-						networkNo,				// network no
-						slaveNo, 				// device id
-						functionCode,			// function code
-						startAddress, 			// data offset to perform the transaction on
-						numItems,
-						dataBuffer,				// data buffer
-						numRetries,
-						pktInfo.txPacket, 
-						ref pktInfo.txPacketLength, 
-						pktInfo.rxPacket, 
-						ref pktInfo.rxPacketLength);
+					// Neither DLL is called when not connected, and pktInfo is left untouched.
+					rc = 0xFF;
 				}
 			}
-				// if not communicatint return
-			else
+			finally
 			{
-				// Neither DLL is called when not connected, and pktInfo is left untouched.
-				rc = 0xFF;
+				// Releases the next waiting caller, also when the call throws. Only after this
+				// are the results in pktInfo no longer shared with a running call.
+				MbMasterDriver.modbusCommEvent.Set();
 			}
-			// Releases the next waiting caller. Only after this are the results in pktInfo no
-			// longer shared with a running call.
-			MbMasterDriver.modbusCommEvent.Set();
 			return rc;
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace DrataNix.Tests
@@ -52,6 +53,17 @@ namespace DrataNix.Tests
             ConnectTo(devicePort);
             Assert.Equal(13, driver.DoMbTransaction(0, 1, 3, 10001, 1, new byte[2], 0, info));
             Assert.Equal((byte)ModbusExceptionCodes.ILLEGAL_DATA_ADDRESS, info.rxPacket[8]);
+        }
+
+        [Fact]
+        public void ATransactionThatThrowsLetsTheNextOneRun()
+        {
+            StartDevice();
+            ConnectTo(devicePort);
+            Assert.Throws<NullReferenceException>(() => driver.DoMbTransaction(0, 1, 3, 1, 1, new byte[2], 0, null));
+            Task<byte> next = Task.Run(() => driver.DoMbTransaction(0, 1, 3, 1, 1, new byte[2], 0, info));
+            Assert.True(next.Wait(5000));
+            Assert.Equal(0, next.Result);
         }
 
         [Fact]
