@@ -205,6 +205,11 @@ namespace DrataNix
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // Its callbacks reach this window, so the reconnection timer ends with it.
+                reconnectionTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -2010,6 +2015,7 @@ namespace DrataNix
                 {
                     MessageBox.Show("Could not save settings");
                     MessageBox.Show(ex.Message);
+                    return false;
                 }
                 finally
                 {
@@ -2542,7 +2548,7 @@ namespace DrataNix
                     tipString = String.Format(
                         "Connected to {0} for {1} hrs, {2} mins, {3} secs\n - Last connected at {4}\n - Last disconnected at {5}",
                         MbMasterDriver.commParams.ipAddress.ToString(),
-                        onlineTimeSpan.Hours,
+                        (int)onlineTimeSpan.TotalHours,
                         onlineTimeSpan.Minutes,
                         onlineTimeSpan.Seconds,
                         MbMasterDriver.commParams.lastConnected,
@@ -2554,7 +2560,7 @@ namespace DrataNix
                     tipString = String.Format(
                         "Connected on {0} for {1} hrs, {2} mins, {3} secs\n - Last connected at {4}\n - Last disconnected at {5}",
                         MbMasterDriver.commParams.portName,
-                        onlineTimeSpan.Hours,
+                        (int)onlineTimeSpan.TotalHours,
                         onlineTimeSpan.Minutes,
                         onlineTimeSpan.Seconds,
                         MbMasterDriver.commParams.lastConnected,

@@ -102,6 +102,7 @@ namespace DrataNix
             {
                 tbLogFileName.Text = sfd.FileName;
             }
+            sfd.Dispose();
         }
 
         private void cbEventLogging_CheckedChanged(object sender, EventArgs e)
