@@ -1140,7 +1140,7 @@ namespace DrataNix
             tsBtnDataDisplayFormat.Enabled = true;
 
             applnLog.TraceEvent(TraceEventType.Verbose, 0, // For event logging
-                            "Created new MDG form with name " + newChild.Text.ToString());
+                            "Created new MDG form with name " + newChild.Text);
 
             newChild.Show();
         }
@@ -1217,10 +1217,10 @@ namespace DrataNix
                 MbMasterDriver.commParams.ipAddress = dlg.ipAddressControl1.Text;
                 MbMasterDriver.commParams.tcpPortNo = UInt32.Parse(dlg.tbTcpPortNo.Text);
                 MbMasterDriver.commParams.mbTcpMode = dlg.rbMbTcpMode.Checked;
-                MbMasterDriver.commParams.baudRate = (int)dlg.cbBaudRate.SelectedIndex;
-                MbMasterDriver.commParams.dataBits = (int)dlg.cbDataBits.SelectedIndex;
-                MbMasterDriver.commParams.parity = (int)dlg.cbParity.SelectedIndex;
-                MbMasterDriver.commParams.stopBits = (int)dlg.cbStopBits.SelectedIndex;
+                MbMasterDriver.commParams.baudRate = dlg.cbBaudRate.SelectedIndex;
+                MbMasterDriver.commParams.dataBits = dlg.cbDataBits.SelectedIndex;
+                MbMasterDriver.commParams.parity = dlg.cbParity.SelectedIndex;
+                MbMasterDriver.commParams.stopBits = dlg.cbStopBits.SelectedIndex;
                 MbMasterDriver.commParams.portName = dlg.cbPortName.Text;
                 MbMasterDriver.commParams.timeOut = UInt32.Parse(dlg.tbTimeout.Text);
                 Properties.Settings.Default.ReconnectOnStartup = dlg.chkbReconnectOnStartup.Checked;
@@ -2547,7 +2547,7 @@ namespace DrataNix
                     TimeSpan onlineTimeSpan = DateTime.Now - MbMasterDriver.commParams.lastConnected;
                     tipString = String.Format(
                         "Connected to {0} for {1} hrs, {2} mins, {3} secs\n - Last connected at {4}\n - Last disconnected at {5}",
-                        MbMasterDriver.commParams.ipAddress.ToString(),
+                        MbMasterDriver.commParams.ipAddress,
                         (int)onlineTimeSpan.TotalHours,
                         onlineTimeSpan.Minutes,
                         onlineTimeSpan.Seconds,

@@ -260,11 +260,10 @@ namespace DrataNix
 			{
 				if( commParams.mbTcpMode )
 				{
-					// Port number and timeout are cast without checks. They must already fit
-					// UInt16 and uint.
+					// The port number is cast without a check. It must already fit UInt16.
 					rc = MMPL_OpenPort_TCP(commParams.ipAddress, 
 						(UInt16)commParams.tcpPortNo, 
-						(uint)commParams.timeOut );
+						commParams.timeOut );
 				}
 					//open serial port
 				else
