@@ -179,23 +179,23 @@ namespace DrataNix
                 // 0xFF: not connected, so nothing was sent and pktInfo still holds older frames.
                 ShowTraffic(rc);
             }
-            switch (rc)
+            switch ((ModbusErrors)rc)
             {
-                case 0:
+                case ModbusErrors.MMPL_NO_ERROR:
                     numValidRespsCtr++;
                     values = buffer;
                     ShowValues();
                     break;
-                case 13:
+                case ModbusErrors.EXCEPTION_RESPONSE:
                     numExcpnRespsCtr++;
                     break;
-                case 5:
+                case ModbusErrors.READ_WRITE_TIMEOUT:
                     numTimeoutsCtr++;
                     break;
-                case 7:
+                case ModbusErrors.CRC_ERR:
                     numCRCErrorsCtr++;
                     break;
-                case 9:
+                case ModbusErrors.PORT_CLOSED:
                     // The connection is lost: the main window closes it and may reconnect.
                     StopPolling();
                     mdiParentForm.SocketConnectionClosed(this);
@@ -243,7 +243,7 @@ namespace DrataNix
             if (rc != 0)
             {
                 text.Append(((ModbusErrors)rc).ToString());
-                if (rc == 13)
+                if (rc == (byte)ModbusErrors.EXCEPTION_RESPONSE)
                 {
                     // The exception code follows the function code: after the 7-byte MBAP header
                     // over TCP, after the slave address over RTU.

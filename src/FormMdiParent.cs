@@ -1616,8 +1616,9 @@ namespace DrataNix
                     MbMasterDriver Mbinstance = new MbMasterDriver();
                     ModbusPacketInfo Mbinfo = new ModbusPacketInfo();
                     // A return of 0 means success. The switch below maps the driver's nonzero
-                    // codes to messages: 5 and 9 both show as a communication failure, and 6, 8
-                    // and any unlisted code show as "Other error".
+                    // codes to messages: READ_WRITE_TIMEOUT and PORT_CLOSED both show as a
+                    // communication failure, and ID_MISMATCH, BUFFER_TOO_SMALL and any unlisted
+                    // code show as "Other error".
                     byte retCode = Mbinstance.DoMbTransaction(0, // surrogate flag
                         slaveDevId, // slave device ID
                         functionCode,
@@ -1628,34 +1629,34 @@ namespace DrataNix
                         Mbinfo);
                     if (retCode != 0)
                     {
-                        switch (retCode)
+                        switch ((ModbusErrors)retCode)
                         {
-                            case 5:
+                            case ModbusErrors.READ_WRITE_TIMEOUT:
                                 MessageBox.Show("Communication failure",
                                     "Write",
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                                 break;
-                            case 7:
+                            case ModbusErrors.CRC_ERR:
                                 MessageBox.Show("CRC error",
                                     "Write",
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                                 break;
-                            case 9:
+                            case ModbusErrors.PORT_CLOSED:
                                 MessageBox.Show("Communication failure",
                                     "Write",
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                                 break;
-                            case 0x0D:
+                            case ModbusErrors.EXCEPTION_RESPONSE:
                                 MessageBox.Show("Exception response from slave",
                                     "Write",
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                                 break;
-                            case 6:
-                            case 8:
+                            case ModbusErrors.ID_MISMATCH:
+                            case ModbusErrors.BUFFER_TOO_SMALL:
                             default:
                                 MessageBox.Show("Other error",
                                     "Write",

@@ -89,7 +89,7 @@ namespace DrataNix
 		/// <param name="rxBufferLength">Length of the received Modbus response message.</param>
 		/// <param name="txTime">Time of transmission.</param>
 		/// <param name="rxTime">Time of reception.</param>
-		/// <returns>Result code of the transaction; 9 indicates that the connection is lost</returns>
+		/// <returns>Result code of the transaction; PORT_CLOSED indicates that the connection is lost</returns>
 		[DllImport("MMPL_CDll.dll", ExactSpelling=false, CharSet=CharSet.Ansi)]
 		private static extern byte DoModbusTransaction(byte networkNo, byte slaveNo, byte functionCode, System.UInt16 startAddress, System.UInt16 numItems, byte[] dataBuffer, byte numRetries, byte[] txBuffer, ref System.UInt16 txBufferLength, byte[] rxBuffer, ref System.UInt16 rxBufferLength, StringBuilder txTime, StringBuilder rxTime );
 
@@ -184,9 +184,9 @@ namespace DrataNix
 							pktInfo.rxTime
 							);
 
-						// Result 9 means the link was lost. Clearing the flag makes later calls return
+						// PORT_CLOSED means the link was lost. Clearing the flag makes later calls return
 						// 0xFF without calling the DLL, and lets Connect be called again.
-						if(rc == 9)
+						if(rc == (byte)ModbusErrors.PORT_CLOSED)
 						{
 							commParams.isConnected = false;
 						}

@@ -51,7 +51,7 @@ namespace DrataNix.Tests
         {
             StartDevice();
             ConnectTo(devicePort);
-            Assert.Equal(13, driver.DoMbTransaction(0, 1, 3, 10001, 1, new byte[2], 0, info));
+            Assert.Equal((byte)ModbusErrors.EXCEPTION_RESPONSE, driver.DoMbTransaction(0, 1, 3, 10001, 1, new byte[2], 0, info));
             Assert.Equal((byte)ModbusExceptionCodes.ILLEGAL_DATA_ADDRESS, info.rxPacket[8]);
         }
 
@@ -72,7 +72,7 @@ namespace DrataNix.Tests
             TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
             silent.Start();
             ConnectTo(((IPEndPoint)silent.LocalEndpoint).Port);
-            Assert.Equal(5, driver.DoMbTransaction(0, 1, 3, 1, 1, new byte[2], 0, info));
+            Assert.Equal((byte)ModbusErrors.READ_WRITE_TIMEOUT, driver.DoMbTransaction(0, 1, 3, 1, 1, new byte[2], 0, info));
             silent.Stop();
         }
 
