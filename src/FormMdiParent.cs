@@ -1546,7 +1546,7 @@ namespace DrataNix
                 length = 0;
 
                 // Create the buffer to put the data in
-                byte[] pMuData = null;
+                byte[] dataBuffer = null;
                 // Get the buffer that we need to put the data into
 
                 if (Dlg.GetType() == typeof(FormWriteCoils))
@@ -1555,17 +1555,17 @@ namespace DrataNix
                     // One byte per coil, 0x01 for ON and 0x00 for OFF, not packed bits. The panel
                     // is expected to hold one CoilControl per coil, in address order, for at least
                     // length entries.
-                    pMuData = new byte[length];
+                    dataBuffer = new byte[length];
 
                     for (int i = 0; i < length; i++)
                     {
                         if (((CoilControl)((FormWriteCoils)Dlg).flowLayoutPanelCoils.Controls[i]).rbOn.Checked)
                         {
-                            pMuData[i] = 0x01;
+                            dataBuffer[i] = 0x01;
                         }
                         else
                         {
-                            pMuData[i] = 0x00;
+                            dataBuffer[i] = 0x00;
                         }
                     }
                     // Get info from the dialog box.
@@ -1585,8 +1585,8 @@ namespace DrataNix
                 {
                     length = UInt16.Parse(((FormWriteHoldingRegisters)Dlg).tbLength.Text);
                     // Two bytes per register. BlockCopy keeps the machine byte order, so on a
-                    // little-endian PC the register value 0x1234 lands in pMuData as 0x34, 0x12.
-                    pMuData = new byte[length * 2];
+                    // little-endian PC the register value 0x1234 lands in dataBuffer as 0x34, 0x12.
+                    dataBuffer = new byte[length * 2];
 
                     UInt16[] arrUInt16 = new UInt16[length];
                     for (int i = 0; i < length; i++)
@@ -1595,7 +1595,7 @@ namespace DrataNix
                         // throws before any transaction is attempted.
                         arrUInt16[i] = UInt16.Parse(((HoldingRegisterControl)((FormWriteHoldingRegisters)Dlg).flowLayoutPanelHRs.Controls[i]).tbValue.Text);
                     }
-                    System.Buffer.BlockCopy(arrUInt16, 0, pMuData, 0, length * 2);
+                    System.Buffer.BlockCopy(arrUInt16, 0, dataBuffer, 0, length * 2);
 
                     // Get info from the dialog box.
                     if (length == 1)
@@ -1624,7 +1624,7 @@ namespace DrataNix
                         functionCode,
                         slaveStartAddress,
                         length,
-                        pMuData, // ptr to data to write 
+                        dataBuffer, // ptr to data to write 
                         0, // surrogate value.
                         Mbinfo);
                     if (retCode != 0)
