@@ -3,7 +3,7 @@ using System;
 namespace DrataNix
 {
   /// <summary>
-  /// A simple structure for belaying modbus comm paths back to the clients
+  /// A simple structure for relaying modbus comm params back to the clients
   /// </summary>
   public struct CommParams
   {

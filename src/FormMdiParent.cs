@@ -1826,7 +1826,7 @@ namespace DrataNix
                 // Add event handlers
                 newChild.FormClosed += new FormClosedEventHandler(MDIChild_FormClosed);
 
-                // Read venerable control values
+                // Read variable control values
                 newChild.tbLength.Text = (string)formatter.Deserialize(openFileStream);
                 newChild.tbStartAdd.Text = (string)formatter.Deserialize(openFileStream);
                 newChild.tbPollInterval.Text = (string)formatter.Deserialize(openFileStream);
@@ -1973,7 +1973,7 @@ namespace DrataNix
                     // The title becomes the bare file name, which drops the "*" that a new group
                     // carries until its first save.
                     frm.Text = Path.GetFileName(fileName);
-                    // Save the venerable control values
+                    // Save the variable control values
                     formatter.Serialize(SaveFileStream, frm.tbLength.Text);
                     formatter.Serialize(SaveFileStream, frm.tbStartAdd.Text);
                     formatter.Serialize(SaveFileStream, frm.tbPollInterval.Text);

@@ -8,8 +8,7 @@ using Xunit;
 namespace DrataNix.Tests
 {
     /// <summary>
-    /// The rules of the Modbus master library that the jobs rest on, through MbMasterDriver against
-    /// the device simulator.
+    /// The rules of the Modbus master library, through MbMasterDriver against the device simulator.
     /// </summary>
     public class MasterLibraryTests : GuiTest
     {
